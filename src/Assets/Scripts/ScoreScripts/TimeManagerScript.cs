@@ -1,0 +1,83 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TimeManagerScript : MonoBehaviour
+{
+    public Text TimeText;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if(StaticVariables.targetTime > 0)
+        {
+            StaticVariables.targetTime -= Time.deltaTime;
+        }
+
+        string CurrentTime = ToHourseMinutesSeconds(StaticVariables.targetTime);
+        TimeText.text = CurrentTime;
+    }
+
+    string ToHourseMinutesSeconds(float seconds)
+    {
+        float milliseconds = seconds % 60;
+
+        float firstMilliseconds = milliseconds * 1000;
+        firstMilliseconds %= 100;
+
+        int minutes = (int)seconds / 60;
+        int hourse = minutes / 60;
+
+        string hourseseperator = " ";
+
+        hourseseperator = ":";
+
+        return ToDualDigit(minutes) + ":" + ToDualDigit((int)milliseconds);
+
+    }
+
+
+    string ToMinutesSeconds(float seconds)
+    {
+        float milliseconds = seconds % 60;
+
+        float firstMilliseconds = milliseconds * 1000;
+        firstMilliseconds %= 100;
+
+        int minutes = (int)seconds / 60;
+        int hourse = minutes / 60;
+
+        string hourseseperator = " ";
+
+        hourseseperator = ":";
+
+        if (!ToDualDigit((int)milliseconds).Equals("00"))
+        {
+            return ToDualDigit(minutes) + "Min" + ", " + ToDualDigit((int)milliseconds) + "Sec";
+        }
+        else
+        {
+
+            return ToDualDigit(minutes) + "Minutes";
+        }
+
+    }
+
+
+    //method to convert int to double digit format sample : 1 to 01
+    string ToDualDigit(int value)
+    {
+        if (value < 10)
+        {
+            return "0" + value;
+        }
+        else
+            return string.Empty + value;
+
+    }
+}
