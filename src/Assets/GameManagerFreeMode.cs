@@ -68,6 +68,7 @@ public class GameManagerFreeMode : MonoBehaviour
         }
 
         //Audio
+        audio = RccCamera.GetComponent<AudioSource>();
         if (StaticVariables.audioMute)
         {
             audio.mute = true;

@@ -91,7 +91,7 @@ public class GameManagerTimeMode : MonoBehaviour {
 			StaticVariables.TimeRewardedCheck = false;
 			RewardedAdShow ();
 		}
-		if (StaticVariables.NoOfCrashes >= 0) {
+		if (StaticVariables.NoOfCrashes >= 0 && !SuccessScreen.activeSelf) {
 			LevelCompleteConditions ();
 		}
 		// win and Lose conditions
