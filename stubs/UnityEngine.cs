@@ -101,7 +101,7 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
+		public string tag => gameObject.tag;
 
 		public T GetComponent<T>()
 		{
@@ -233,11 +233,6 @@ namespace UnityEngine
 			if (distance <= maxDistanceDelta || distance == 0)
 				return target;
 			return current + step * (maxDistanceDelta / distance);
-		}
-
-		public override string ToString()
-		{
-			return $"({x:0.0}, {y:0.0}, {z:0.0})";
 		}
 	}
 
