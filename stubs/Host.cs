@@ -187,7 +187,7 @@ namespace UnityEngine
 		{
 			List<BoxCollider> found = new List<BoxCollider>();
 			foreach (GameObject go in objects)
-				if (!go.destroyed && go.activeInHierarchy)
+				if (go.activeInHierarchy)
 					foreach (Component component in go.components)
 						if (component is BoxCollider box && box.enabled)
 							found.Add(box);
