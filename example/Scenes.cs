@@ -183,6 +183,8 @@ public static class Scenes
 			["LeftLight"] = player.transform.GetChild(0).gameObject, ["RightLight"] = player.transform.GetChild(1).gameObject,
 			["CoinCollect"] = Clip("CoinCollect"), ["MagnetCollect"] = Clip("MagnetCollect"), ["FuelCollect"] = Clip("FuelCollect"),
 			["Points"] = 5, ["Speed"] = 40f,
+			// The managers' targets in the inspector (time mode's level 10), for the levels whose LevelIntialize sets none.
+			["levelDistance"] = 10000, ["LevelPoints"] = 600, ["closerPassed"] = 10,
 		};
 		Wire(game, scene);
 		Wire(car, scene);

@@ -63,10 +63,14 @@ public class MenuTests : GameTest
 			Assert.True(Get<AudioSource>("RccCamera").mute);
 			game.SoundBtn();
 			Assert.False(Get<AudioSource>("RccCamera").mute);
+			Assert.False(AudioListener.pause);
 			Assert.Equal(game.SoundOn, game.Sound.GetComponent<Image>().sprite);
 			game.SoundBtn();
 			Assert.True(StaticVariables.audioMute);
 			Assert.Equal(game.SoundOff, game.Sound.GetComponent<Image>().sprite);
+			game.PauseGame();
+			game.ResumeGame();
+			Assert.True(Get<AudioSource>("RccCamera").mute);
 		}
 	}
 

@@ -54,6 +54,7 @@ public class ModeTests : GameTest
 		Assert.Equal(0, Time.timeScale);
 		free.ResumeGame();
 		Assert.False(free.PauseScreen.activeSelf);
+		Assert.False(AudioListener.pause);
 		Assert.Equal(1, Time.timeScale);
 		free.RestartGame();
 		Assert.Equal("FreeMode", Scene);
@@ -74,6 +75,19 @@ public class ModeTests : GameTest
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Item"));
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Magnet"));
 		Assert.Equal(1, Get<Image>("FuelBar").fillAmount);
+
+		// Levels 11 to 20 take their targets from the manager's fields; the panel and the check change nothing else.
+		GameManagerFreeMode game = Get<GameManagerFreeMode>("GameManager");
+		StaticVariables.levelId = 11;
+		StaticVariables.targetTime = 50;
+		game.TargetPanelON();
+		Assert.Equal("Cover 10000 Meters distance and Score 600 in given Time", game.TargetText.text);
+		Assert.Equal(50, StaticVariables.targetTime);
+		StaticVariables.distance = 10000;
+		StaticVariables.Score = 600;
+		game.LevelCompleteConditions();
+		Assert.True(StaticVariables.isLevelCompleted);
+		Assert.Equal(50, StaticVariables.targetTime);
 	}
 
 	[Fact]
@@ -101,6 +115,9 @@ public class ModeTests : GameTest
 		Assert.Equal(2, StaticVariables.NoOfCrashes);
 		Assert.Equal(8, StaticVariables.PassThroughCount);
 		Assert.Equal(120, StaticVariables.targetTime);
+		StaticVariables.levelId = 6;
+		game.LevelIntialize();
+		Assert.True(game.Levels[5].activeSelf);
 
 		StaticVariables.isLevelCompleted = true;
 		Host.Frame(0.1f);

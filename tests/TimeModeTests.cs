@@ -23,6 +23,15 @@ public class TimeModeTests : GameTest
 		Assert.True(game.ok_btn.activeSelf);
 		Assert.Contains(game.LevelPositions, p => p.transform.position.Equals(Player.transform.position));
 		Assert.Contains(RenderSettings.skybox, game.Skyboxes);
+
+		// Levels 11 to 20 show the targets in the manager's fields; the target panel leaves the timer alone.
+		StaticVariables.levelId = 11;
+		Load("TimeMode", 0.05f);
+		Scenes.Run(4.5f, 0.05f);
+		Assert.Equal("Cover 10000 Meters distance  Score 600 in given Time and Pass from 10 Cars closely ", TextOf("instruction_text"));
+		float timeLeft = StaticVariables.targetTime;
+		Game.TargetPanelON();
+		Assert.Equal(timeLeft, StaticVariables.targetTime);
 	}
 
 	[Fact]
@@ -85,6 +94,26 @@ public class TimeModeTests : GameTest
 		Assert.Equal(2, PlayerPrefs.GetInt("UnlockedLevels"));
 		// 0.2 s of the 120 had gone when the manager saw the distance: 10 coins a second saved.
 		Assert.Equal(2, PlayerPrefs.GetFloat("Coins"), 3);
+
+		// Level 11: the timer runs and the level completes once its targets are reached.
+		StaticVariables.levelId = 11;
+		Load("TimeMode");
+		Scenes.Run(1);
+		Assert.Equal(179, StaticVariables.targetTime, 1);
+		Assert.False(Game.SuccessScreen.activeSelf);
+		Player.transform.Translate(0, 0, 10000);
+		StaticVariables.Score = 600;
+		StaticVariables.CloserViewCount = 10;
+		Scenes.Run(0.3f);
+		Assert.True(Game.SuccessScreen.activeSelf);
+
+		// Level 11's 14 gates paid 1400 coins; the next level 1 pays only its time again.
+		StaticVariables.levelId = 1;
+		float coins = PlayerPrefs.GetFloat("Coins");
+		Load("TimeMode");
+		Player.transform.Translate(0, 0, 2000);
+		Scenes.Run(0.5f);
+		Assert.InRange(PlayerPrefs.GetFloat("Coins") - coins, 0, 10);
 	}
 
 	[Fact]

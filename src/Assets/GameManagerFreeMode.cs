@@ -157,74 +157,64 @@ public class GameManagerFreeMode : MonoBehaviour
                 }
                 break;
             case 11:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 3;
-                StaticVariables.PassThroughCount = 14;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints)
+                {
+                    StaticVariables.isLevelCompleted = true;
+                }
                 break;
             case 12:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 3;
-                StaticVariables.PassThroughCount = 14;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints)
+                {
+                    StaticVariables.isLevelCompleted = true;
+                }
                 break;
             case 13:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 2;
-                StaticVariables.PassThroughCount = 9;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints)
+                {
+                    StaticVariables.isLevelCompleted = true;
+                }
                 break;
             case 14:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 2;
-                StaticVariables.PassThroughCount = 8;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints)
+                {
+                    StaticVariables.isLevelCompleted = true;
+                }
                 break;
             case 15:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 3;
-                StaticVariables.PassThroughCount = 17;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints)
+                {
+                    StaticVariables.isLevelCompleted = true;
+                }
                 break;
             case 16:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 3;
-                StaticVariables.PassThroughCount = 18;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints)
+                {
+                    StaticVariables.isLevelCompleted = true;
+                }
                 break;
             case 17:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 3;
-                StaticVariables.PassThroughCount = 14;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints)
+                {
+                    StaticVariables.isLevelCompleted = true;
+                }
                 break;
             case 18:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 3;
-                StaticVariables.PassThroughCount = 12;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints)
+                {
+                    StaticVariables.isLevelCompleted = true;
+                }
                 break;
             case 19:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 3;
-                StaticVariables.PassThroughCount = 20;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints)
+                {
+                    StaticVariables.isLevelCompleted = true;
+                }
                 break;
             case 20:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 1;
-                StaticVariables.PassThroughCount = 20;
-                StaticVariables.targetTime = 100;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints)
+                {
+                    StaticVariables.isLevelCompleted = true;
+                }
                 break;
         }
     }
@@ -408,74 +398,34 @@ public class GameManagerFreeMode : MonoBehaviour
                 TargetText.text = "Cover 15000 Meters distance and Score 1500 in given Time";
                 break;
             case 11:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 3;
-                StaticVariables.PassThroughCount = 14;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                TargetText.text = "Cover " + levelDistance + " Meters distance and Score " + LevelPoints + " in given Time";
                 break;
             case 12:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 3;
-                StaticVariables.PassThroughCount = 14;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                TargetText.text = "Cover " + levelDistance + " Meters distance and Score " + LevelPoints + " in given Time";
                 break;
             case 13:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 2;
-                StaticVariables.PassThroughCount = 9;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                TargetText.text = "Cover " + levelDistance + " Meters distance and Score " + LevelPoints + " in given Time";
                 break;
             case 14:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 2;
-                StaticVariables.PassThroughCount = 8;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                TargetText.text = "Cover " + levelDistance + " Meters distance and Score " + LevelPoints + " in given Time";
                 break;
             case 15:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 3;
-                StaticVariables.PassThroughCount = 17;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                TargetText.text = "Cover " + levelDistance + " Meters distance and Score " + LevelPoints + " in given Time";
                 break;
             case 16:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 3;
-                StaticVariables.PassThroughCount = 18;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                TargetText.text = "Cover " + levelDistance + " Meters distance and Score " + LevelPoints + " in given Time";
                 break;
             case 17:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 3;
-                StaticVariables.PassThroughCount = 14;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                TargetText.text = "Cover " + levelDistance + " Meters distance and Score " + LevelPoints + " in given Time";
                 break;
             case 18:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 3;
-                StaticVariables.PassThroughCount = 12;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                TargetText.text = "Cover " + levelDistance + " Meters distance and Score " + LevelPoints + " in given Time";
                 break;
             case 19:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 3;
-                StaticVariables.PassThroughCount = 20;
-                StaticVariables.targetTime = 180;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                TargetText.text = "Cover " + levelDistance + " Meters distance and Score " + LevelPoints + " in given Time";
                 break;
             case 20:
-                Levels[StaticVariables.levelId - 1].SetActive(true);
-                StaticVariables.NoOfCrashes = 1;
-                StaticVariables.PassThroughCount = 20;
-                StaticVariables.targetTime = 100;
-                StaticVariables.TotalTime = StaticVariables.targetTime;
+                TargetText.text = "Cover " + levelDistance + " Meters distance and Score " + LevelPoints + " in given Time";
                 break;
         }
     }
@@ -557,6 +507,7 @@ public class GameManagerFreeMode : MonoBehaviour
         {
             audio.mute = false;
             StaticVariables.audioMute = false;
+            AudioListener.pause = false;
             Sound.GetComponent<Image>().sprite = SoundOn;
         }
         else

@@ -48,7 +48,7 @@ public class FreeModeScript : MonoBehaviour {
 	{
 		PauseScreen.SetActive (false);
 		Time.timeScale = 1;
-		
+		AudioListener.pause = StaticVariables.audioMute;
 	}
 	public void RestartGame()
 	{

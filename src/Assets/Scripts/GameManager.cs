@@ -193,6 +193,7 @@ public class GameManager : MonoBehaviour {
 				StaticVariables.TotalTime = StaticVariables.targetTime;
 				break;
 			case 6:
+				Levels [StaticVariables.levelId - 1].SetActive (true);
 				StaticVariables.NoOfCrashes = 3;
 				StaticVariables.PassThroughCount = 6;
 				StaticVariables.targetTime = 180;
@@ -363,7 +364,7 @@ public class GameManager : MonoBehaviour {
 		{
 			GameObject.FindGameObjectWithTag("Player").GetComponent<RCCCarControllerV2>().steeringWheelControl = true;
 		}
-		audio.mute = false;
+		audio.mute = StaticVariables.audioMute;
 	}
 	public void RestartGame()
 	{
@@ -385,6 +386,7 @@ public class GameManager : MonoBehaviour {
 		{
 			audio.mute = false;
 			StaticVariables.audioMute = false;
+			AudioListener.pause = false;
 			Sound.GetComponent<Image>().sprite = SoundOn;
 		}
 		else

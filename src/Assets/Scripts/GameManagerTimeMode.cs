@@ -222,74 +222,54 @@ public class GameManagerTimeMode : MonoBehaviour {
 			}
 			break;
 		case 11:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 3;
-			StaticVariables.PassThroughCount = 14;
-			StaticVariables.targetTime = 10.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints && StaticVariables.CloserViewCount >= closerPassed) {
+				StaticVariables.isLevelCompleted = true;
+			}
 			break;
 		case 12:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 3;
-			StaticVariables.PassThroughCount = 14;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints && StaticVariables.CloserViewCount >= closerPassed) {
+				StaticVariables.isLevelCompleted = true;
+			}
 			break;
 		case 13:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 2;
-			StaticVariables.PassThroughCount = 9;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints && StaticVariables.CloserViewCount >= closerPassed) {
+				StaticVariables.isLevelCompleted = true;
+			}
 			break;
 		case 14:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 2;
-			StaticVariables.PassThroughCount = 8;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints && StaticVariables.CloserViewCount >= closerPassed) {
+				StaticVariables.isLevelCompleted = true;
+			}
 			break;
 		case 15:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 3;
-			StaticVariables.PassThroughCount = 17;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints && StaticVariables.CloserViewCount >= closerPassed) {
+				StaticVariables.isLevelCompleted = true;
+			}
 			break;
 		case 16:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 3;
-			StaticVariables.PassThroughCount = 18;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints && StaticVariables.CloserViewCount >= closerPassed) {
+				StaticVariables.isLevelCompleted = true;
+			}
 			break;
 		case 17:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 3;
-			StaticVariables.PassThroughCount = 14;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints && StaticVariables.CloserViewCount >= closerPassed) {
+				StaticVariables.isLevelCompleted = true;
+			}
 			break;
 		case 18:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 3;
-			StaticVariables.PassThroughCount = 12;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints && StaticVariables.CloserViewCount >= closerPassed) {
+				StaticVariables.isLevelCompleted = true;
+			}
 			break;
 		case 19:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 3;
-			StaticVariables.PassThroughCount = 20;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints && StaticVariables.CloserViewCount >= closerPassed) {
+				StaticVariables.isLevelCompleted = true;
+			}
 			break;
 		case 20:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 1;
-			StaticVariables.PassThroughCount = 20;
-			StaticVariables.targetTime = 100.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			if (StaticVariables.distance >= levelDistance && StaticVariables.Score >= LevelPoints && StaticVariables.CloserViewCount >= closerPassed) {
+				StaticVariables.isLevelCompleted = true;
+			}
 			break;
 		}
 	}
@@ -480,74 +460,34 @@ public class GameManagerTimeMode : MonoBehaviour {
 			str = "Cover 10000 Meters distance Score 600 in given Time and Pass from 10 Cars closely ";
 			break;
 		case 11:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 3;
-			StaticVariables.PassThroughCount = 14;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 12:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 3;
-			StaticVariables.PassThroughCount = 14;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 13:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 2;
-			StaticVariables.PassThroughCount = 9;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 14:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 2;
-			StaticVariables.PassThroughCount = 8;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 15:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 3;
-			StaticVariables.PassThroughCount = 17;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 16:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 3;
-			StaticVariables.PassThroughCount = 18;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 17:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 3;
-			StaticVariables.PassThroughCount = 14;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 18:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 3;
-			StaticVariables.PassThroughCount = 12;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 19:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 3;
-			StaticVariables.PassThroughCount = 20;
-			StaticVariables.targetTime = 180.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 20:
-			Levels[StaticVariables.levelId-1].SetActive (true);
-			StaticVariables.NoOfCrashes = 1;
-			StaticVariables.PassThroughCount = 20;
-			StaticVariables.targetTime = 100.0f;
-			StaticVariables.TotalTime = StaticVariables.targetTime;
+			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		}
 	}
@@ -608,7 +548,7 @@ public class GameManagerTimeMode : MonoBehaviour {
 		PauseScreen.SetActive (false);
 		Time.timeScale = 1;
 		GameControlsEnable ();
-		audio.mute = false;
+		audio.mute = StaticVariables.audioMute;
 		if (StaticVariables.SteerControlActive) {
 			GameObject.FindGameObjectWithTag ("Player").GetComponent<RCCCarControllerV2> ().steeringWheelControl = true;
 		}
@@ -636,6 +576,7 @@ public class GameManagerTimeMode : MonoBehaviour {
 		{
 			audio.mute = false;
 			StaticVariables.audioMute = false;
+			AudioListener.pause = false;
 			Sound.GetComponent<Image> ().sprite = SoundOn;
 
 		} 

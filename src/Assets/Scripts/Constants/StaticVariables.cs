@@ -65,6 +65,7 @@ public class StaticVariables : MonoBehaviour
         childCount = 0;
         AutoSelectLevel = false;
         NoOfCrashes = 0;
+        PassThroughCount = 0;
         distance = 0;
         Score = 0;
         TimeRewardedCheck = true;
