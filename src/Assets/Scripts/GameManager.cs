@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-using System;
-
 
 public class GameManager : MonoBehaviour {
 
@@ -88,10 +86,7 @@ public class GameManager : MonoBehaviour {
     void Update()
     {
 
-        Text newCheckPointText = CloserViewText;
-        String newText = StaticVariables.CloserViewCount.ToString();
-		CloserViewText.text = newText;
-        newCheckPointText.text = newText;
+		CloserViewText.text = StaticVariables.CloserViewCount.ToString();
 
 		//check if GameOverFall bool active  
         if (StaticVariables.GameOverFall && !StaticVariables.isGameOver)

@@ -55,7 +55,7 @@ public class GameManagerTimeMode : MonoBehaviour {
 		StaticVariables.reset ();
 		RainSnowSelection ();
 
-		mats = MainEnvironment.GetComponent<Renderer> ().materials as Material[];
+		mats = MainEnvironment.GetComponent<Renderer> ().materials;
 		EnvironmentChange ();
 
 		if (StaticVariables.EnvSelection == 2)
@@ -86,7 +86,7 @@ public class GameManagerTimeMode : MonoBehaviour {
 
 
 	void Update () 
-	{	CloserViewText.text =CloserViewText.text = (StaticVariables.CloserViewCount.ToString());
+	{	CloserViewText.text = StaticVariables.CloserViewCount.ToString();
 		if (StaticVariables.targetTime <= 0 && StaticVariables.TimeRewardedCheck) {
 			StaticVariables.TimeRewardedCheck = false;
 			RewardedAdShow ();

@@ -58,10 +58,9 @@ public class RandomTile : MonoBehaviour
 
     public void EnvironmentInstantiate()
     {
-        GameObject E;
 
 
-        E = Instantiate(Tile1, this.transform.position, this.transform.rotation) as GameObject;
+        Instantiate(Tile1, this.transform.position, this.transform.rotation);
     }
 
     public void CoinSetInstantiate()

@@ -19,24 +19,14 @@ public class TimeManagerScript : MonoBehaviour
             StaticVariables.targetTime -= Time.deltaTime;
         }
 
-        string CurrentTime = ToHourseMinutesSeconds(StaticVariables.targetTime);
-        TimeText.text = CurrentTime;
+        TimeText.text = ToHourseMinutesSeconds(StaticVariables.targetTime);
     }
 
     string ToHourseMinutesSeconds(float seconds)
     {
         float milliseconds = seconds % 60;
 
-        float firstMilliseconds = milliseconds * 1000;
-        firstMilliseconds %= 100;
-
         int minutes = (int)seconds / 60;
-        int hourse = minutes / 60;
-
-        string hourseseperator = " ";
-
-        hourseseperator = ":";
-
         return ToDualDigit(minutes) + ":" + ToDualDigit((int)milliseconds);
 
     }
@@ -46,16 +36,7 @@ public class TimeManagerScript : MonoBehaviour
     {
         float milliseconds = seconds % 60;
 
-        float firstMilliseconds = milliseconds * 1000;
-        firstMilliseconds %= 100;
-
         int minutes = (int)seconds / 60;
-        int hourse = minutes / 60;
-
-        string hourseseperator = " ";
-
-        hourseseperator = ":";
-
         if (!ToDualDigit((int)milliseconds).Equals("00"))
         {
             return ToDualDigit(minutes) + "Min" + ", " + ToDualDigit((int)milliseconds) + "Sec";

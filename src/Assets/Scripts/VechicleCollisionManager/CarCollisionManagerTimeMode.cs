@@ -195,7 +195,7 @@ public class CarCollisionManagerTimeMode : MonoBehaviour
     public void FuelBarManage()
     {
         
-        if ((int)(StaticVariables.targetTime % 5) == (int)0 && FillCheck == true)
+        if ((int)(StaticVariables.targetTime % 5) == 0 && FillCheck == true)
         {
             FillCheck = false;
             Debug.Log("Running");
