@@ -19,7 +19,7 @@ public class GameManagerFreeMode : MonoBehaviour
     Material[] mats;
     GameObject[] trees;
 
-    int val;
+    int control;
 
     
     private void Awake()
@@ -43,7 +43,7 @@ public class GameManagerFreeMode : MonoBehaviour
             PetrolCanes[i].transform.parent.gameObject.SetActive(false);
         }
 
-        val = 0;
+        control = 0;
 
         
 
@@ -520,7 +520,7 @@ public class GameManagerFreeMode : MonoBehaviour
 
     public void changeControl()
     {
-        if (val == 0)
+        if (control == 0)
         {
             ControlBtn.GetComponent<Image>().sprite = Tilt;
             GameObject.FindGameObjectWithTag("Player").GetComponent<RCCCarControllerV2>().steeringWheelControl = true;
@@ -528,7 +528,7 @@ public class GameManagerFreeMode : MonoBehaviour
             StaticVariables.SteerControlActive = true;
 
         }
-        else if (val == 1) //tilt
+        else if (control == 1) //tilt
         {
             ControlBtn.GetComponent<Image>().sprite = Rightleft;
             GameObject.FindGameObjectWithTag("Player").GetComponent<RCCCarControllerV2>().steeringWheelControl = false;
@@ -544,10 +544,10 @@ public class GameManagerFreeMode : MonoBehaviour
             StaticVariables.SteerControlActive = false;
 
         }
-        val++;
-        if (val == 3)
+        control++;
+        if (control == 3)
         {
-            val = 0;
+            control = 0;
         }
     }
 
@@ -590,17 +590,17 @@ public class GameManagerFreeMode : MonoBehaviour
 
         RainSnowlist[0] = GameObject.FindGameObjectWithTag("Player").transform.GetChild(7).gameObject;
         RainSnowlist[1] = GameObject.FindGameObjectWithTag("Player").transform.GetChild(8).gameObject;
-        int val;
+        int skyboxIndex;
         if (StaticVariables.EnvSelection != 2)
         {
-            val = Random.Range(0, 2);
+            skyboxIndex = Random.Range(0, 2);
         }
         else
         {
-            val = Random.Range(0, 1);
+            skyboxIndex = Random.Range(0, 1);
         }
 
-        RenderSettings.skybox = Skyboxes[val];
+        RenderSettings.skybox = Skyboxes[skyboxIndex];
     }
 
     public void EnvironmentChange()
@@ -622,10 +622,10 @@ public class GameManagerFreeMode : MonoBehaviour
 
     public void RandomStartPos()
     {
-        int val = Random.Range(0, 4);
+        int rand = Random.Range(0, 4);
         RccCamera.GetComponent<RCCCarCamera>().Vehicles[StaticVariables.SelectionIndex].transform.position
-            = LevelPositions[val].transform.position;
+            = LevelPositions[rand].transform.position;
         RccCamera.GetComponent<RCCCarCamera>().Vehicles[StaticVariables.SelectionIndex].transform.rotation
-            = LevelPositions[val].transform.rotation;
+            = LevelPositions[rand].transform.rotation;
     }
 }

@@ -36,7 +36,7 @@ public class GameManager : MonoBehaviour {
 	public GameObject RewardAdScreen;
 	public GameObject TargetPanel;
 	public GameObject MainEnvironment;
-	int val;
+	int control;
     // Use this for initialization
     void Start()
     {
@@ -61,7 +61,7 @@ public class GameManager : MonoBehaviour {
 		for (int j = 0; j < PetrolCanes.Length; j++) {
 			PetrolCanes [j].transform.parent.gameObject.SetActive (false);
 		}
-		val = 0;
+		control = 0;
 		Time.timeScale = 1;
 		StaticVariables.reset ();
 		RainSnowSelection ();
@@ -395,14 +395,14 @@ public class GameManager : MonoBehaviour {
 	//ChangeControls
 	public void changeControl()
 	{
-		if(val == 0)
+		if(control == 0)
 		{
 			ControlBtn.GetComponent<Image>().sprite = Tilt;
 			GameObject.FindGameObjectWithTag("Player").GetComponent<RCCCarControllerV2>().steeringWheelControl = true;
 			GameObject.FindGameObjectWithTag("Player").GetComponent<RCCCarControllerV2>().useAccelerometerForSteer = false;
 			StaticVariables.SteerControlActive = true;
 		}
-		else if(val == 1)
+		else if(control == 1)
 		{
 			ControlBtn.GetComponent<Image>().sprite = Rightleft;
 			GameObject.FindGameObjectWithTag("Player").GetComponent<RCCCarControllerV2>().steeringWheelControl = false;
@@ -416,10 +416,10 @@ public class GameManager : MonoBehaviour {
 			GameObject.FindGameObjectWithTag("Player").GetComponent<RCCCarControllerV2>().useAccelerometerForSteer = false;
 			StaticVariables.SteerControlActive = false;
 		}
-		val++;
-		if(val == 3)
+		control++;
+		if(control == 3)
 		{
-			val = 0;
+			control = 0;
 		}
 	}
 

@@ -33,15 +33,15 @@ public class GameManagerTimeMode : MonoBehaviour {
 	Material[] mats;
 	GameObject[] trees;
 
-	string str = "Sam"; 
-	string str2;
-	int str_l;
+	string targetString = "Sam"; 
+	string shownString;
+	int shownLength;
 	int control;
 
 	void Start ()
 	{	StaticVariables.TimeMode = true;
 		ok_btn.SetActive (false);
-		str_l = 0;
+		shownLength = 0;
 		TargetTextDisplay ();
 		showString ();
 
@@ -156,15 +156,15 @@ public class GameManagerTimeMode : MonoBehaviour {
 	}
 
 	void showString()
-	{if (str_l < str.Length) {
-			str_l=str_l+1;
-			str2 = str.Substring (0, str_l);
+	{if (shownLength < targetString.Length) {
+			shownLength=shownLength+1;
+			shownString = targetString.Substring (0, shownLength);
 			Invoke ("showString", 0.05f);
 		} 
 		else {
 			ok_btn.SetActive (true);
 		}
-		GameObject.Find ("instruction_text").GetComponent<Text> ().text = str2;
+		GameObject.Find ("instruction_text").GetComponent<Text> ().text = shownString;
 	}
 
 
@@ -430,64 +430,64 @@ public class GameManagerTimeMode : MonoBehaviour {
 	{
 		switch (StaticVariables.levelId) {
 		case 1:
-			str = "Cover 2000 Meters distance in given Time";
+			targetString = "Cover 2000 Meters distance in given Time";
 			break;
 		case 2:
-			str = "Cover 2300 Meters distance  Score 50 in given Time and Pass from 2 Cars closely";
+			targetString = "Cover 2300 Meters distance  Score 50 in given Time and Pass from 2 Cars closely";
 			break;
 		case 3:
-			str = "Cover 2500 Meters distance  Score 80 in given Time and Pass from 4 Cars closely ";
+			targetString = "Cover 2500 Meters distance  Score 80 in given Time and Pass from 4 Cars closely ";
 			break;
 		case 4:
-			str = "Cover 2800 Meters distance  Score 100 in given Time and Pass from 5 Cars closely ";
+			targetString = "Cover 2800 Meters distance  Score 100 in given Time and Pass from 5 Cars closely ";
 			break;
 		case 5:
-			str = "Cover 3000 Meters distance  Score 120 in given Time and Pass from 5 Cars closely ";
+			targetString = "Cover 3000 Meters distance  Score 120 in given Time and Pass from 5 Cars closely ";
 			break;
 		case 6:
-			str = "Cover 3500 Meters distance  Score 150 in given Time and Pass from 6 Cars closely ";
+			targetString = "Cover 3500 Meters distance  Score 150 in given Time and Pass from 6 Cars closely ";
 			break;
 		case 7:
-			str = "Cover 4000 Meters distance  Score 200 in given Time and Pass from 7 Cars closely ";
+			targetString = "Cover 4000 Meters distance  Score 200 in given Time and Pass from 7 Cars closely ";
 			break;
 		case 8:
-			str = "Cover 5000 Meters distance  Score 300 in given Time and Pass from 8 Cars closely ";
+			targetString = "Cover 5000 Meters distance  Score 300 in given Time and Pass from 8 Cars closely ";
 			break;
 		case 9:
-			str = "Cover 7000 Meters distance  Score 400 in given Time and Pass from 9 Cars closely ";
+			targetString = "Cover 7000 Meters distance  Score 400 in given Time and Pass from 9 Cars closely ";
 			break;
 		case 10:
-			str = "Cover 10000 Meters distance Score 600 in given Time and Pass from 10 Cars closely ";
+			targetString = "Cover 10000 Meters distance Score 600 in given Time and Pass from 10 Cars closely ";
 			break;
 		case 11:
-			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
+			targetString = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 12:
-			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
+			targetString = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 13:
-			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
+			targetString = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 14:
-			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
+			targetString = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 15:
-			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
+			targetString = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 16:
-			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
+			targetString = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 17:
-			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
+			targetString = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 18:
-			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
+			targetString = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 19:
-			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
+			targetString = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		case 20:
-			str = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
+			targetString = "Cover " + levelDistance + " Meters distance  Score " + LevelPoints + " in given Time and Pass from " + closerPassed + " Cars closely ";
 			break;
 		}
 	}
@@ -663,17 +663,17 @@ public class GameManagerTimeMode : MonoBehaviour {
 		RainSnowlist[0] = GameObject.FindGameObjectWithTag("Player").transform.GetChild (6).gameObject;
 		RainSnowlist[1] = GameObject.FindGameObjectWithTag("Player").transform.GetChild (7).gameObject;
 
-		int rainSnowChooser;
+		int skyboxIndex;
 		if (StaticVariables.EnvSelection != 2) 
 		{
-			rainSnowChooser = UnityEngine.Random.Range(0, 2);
+			skyboxIndex = UnityEngine.Random.Range(0, 2);
 		}
 		else
 		{
-			rainSnowChooser = UnityEngine.Random.Range(0, 1);
+			skyboxIndex = UnityEngine.Random.Range(0, 1);
 		}
 
-		RenderSettings.skybox = Skyboxes[rainSnowChooser];
+		RenderSettings.skybox = Skyboxes[skyboxIndex];
 	}
 
 	public void EnvironmentChange()	

@@ -24,22 +24,22 @@ public class TimeManagerScript : MonoBehaviour
 
     string ToHourseMinutesSeconds(float seconds)
     {
-        float milliseconds = seconds % 60;
+        float remainingSeconds = seconds % 60;
 
         int minutes = (int)seconds / 60;
-        return ToDualDigit(minutes) + ":" + ToDualDigit((int)milliseconds);
+        return ToDualDigit(minutes) + ":" + ToDualDigit((int)remainingSeconds);
 
     }
 
 
     string ToMinutesSeconds(float seconds)
     {
-        float milliseconds = seconds % 60;
+        float remainingSeconds = seconds % 60;
 
         int minutes = (int)seconds / 60;
-        if (!ToDualDigit((int)milliseconds).Equals("00"))
+        if (!ToDualDigit((int)remainingSeconds).Equals("00"))
         {
-            return ToDualDigit(minutes) + "Min" + ", " + ToDualDigit((int)milliseconds) + "Sec";
+            return ToDualDigit(minutes) + "Min" + ", " + ToDualDigit((int)remainingSeconds) + "Sec";
         }
         else
         {

@@ -71,11 +71,11 @@ public class CarCollisionManagerTimeMode : MonoBehaviour
         if (magnetCheck == true)
         {
             Magnet.transform.position = Vector3.MoveTowards(Magnet.transform.position, this.transform.position, Speed * Time.deltaTime);
-            float sample = Vector3.Distance(Magnet.transform.position, this.transform.position);
+            float magnetDistance = Vector3.Distance(Magnet.transform.position, this.transform.position);
 
 
 
-            if (sample < 3.0f)
+            if (magnetDistance < 3.0f)
             {
                 magnetCheck = false;
                 audio.PlayOneShot(MagnetCollect);
